@@ -221,6 +221,9 @@ public class CarController: MonoBehaviour {
 							}
 						}
 						if(Input.GetMouseButtonDown (0)){
+							if (hit.collider.gameObject == startButton) {
+								StartEngine();
+							}
 							if (hit.collider.gameObject.name == "Break"){
 								apply_brakes = true;
 								apply_gas = false;
@@ -274,6 +277,9 @@ public class CarController: MonoBehaviour {
 						ray =hcamera.ScreenPointToRay (touch.position);
 						if (Physics.Raycast (ray, out hit)) {
 							if(touch.phase == TouchPhase.Began) {
+								if (hit.collider.gameObject == startButton) {
+									StartEngine();
+								}
 								if (hit.collider.gameObject == hornButton && StartTheCar == true) {
 									audio.PlayOneShot(hornSound);
 								}
@@ -421,6 +427,17 @@ public class CarController: MonoBehaviour {
 				}
 			}
 		}
+	}
+	
+	/// <summary>
+	/// The start button: lets the horn sound on both input paths, plays the ignition once and hides
+	/// the start text.
+	/// </summary>
+	void StartEngine() {
+		StartTheCar = true;
+		EngineStart = false;
+		audio.PlayOneShot(Carignition);
+		StartTheCarText.SetActive(false);
 	}
 	
 	public void stopAllSounds()
