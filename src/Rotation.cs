@@ -29,14 +29,16 @@ public class Rotation : MonoBehaviour {
 		// The wheel is locked until AnimalManager releases the truck.
 		if(stopsteer)
 		{
+			bool pressed = Input.GetMouseButtonDown(0);
 			bool down = Input.GetMouseButton(0);
 			Vector3 position = Input.mousePosition;
 			if(Input.touchCount > 0)
 			{
+				pressed = Input.GetTouch(0).phase == TouchPhase.Began;
 				down = Input.GetTouch(0).phase != TouchPhase.Ended;
 				position = Input.GetTouch(0).position;
 			}
-			if(down && !held && Physics.Raycast(hcamera.ScreenPointToRay(position), out hit) && hit.collider.gameObject == gameObject)
+			if(pressed && Physics.Raycast(hcamera.ScreenPointToRay(position), out hit) && hit.collider.gameObject == gameObject)
 			{
 				held = true;
 				startX = position.x;
