@@ -251,6 +251,11 @@ public class CarController: MonoBehaviour {
 							}
 						}
 					}
+					// Gas and brake are held only while the button is down, wherever it is let go.
+					if(Input.GetMouseButtonUp (0)) {
+						apply_brakes = false;
+						apply_gas = false;
+					}
 					if(touchDown) {
 						// Engine pitch climbs 0.01 per frame to about 1.41 while gas is held, and
 						// falls 0.02 per frame back toward 1 when released.
@@ -377,14 +382,16 @@ public class CarController: MonoBehaviour {
 					GetCollider(0).steerAngle = (Input.acceleration.x*20f);
 					GetCollider(1).steerAngle = (Input.acceleration.x*20f);
 				}
-				// While braking, the rear pair gets no drive, so brake and throttle never push
-				// against each other.
+				// While braking, no wheel gets drive, so brake and throttle never push against each
+				// other.
 				if(brake > 0)
 				{
 					GetCollider(0).brakeTorque = brake;
 					GetCollider(1).brakeTorque = brake;
 					GetCollider(2).brakeTorque = brake;
 					GetCollider(3).brakeTorque = brake;
+					GetCollider(0).motorTorque = 0.0f;
+					GetCollider(1).motorTorque = 0.0f;
 					GetCollider(2).motorTorque = 0.0f;
 					GetCollider(3).motorTorque = 0.0f;
 				}
@@ -465,6 +472,8 @@ public class CarController: MonoBehaviour {
 		GetCollider(1).brakeTorque = rigidbody.mass * 0.071f;
 		GetCollider(2).brakeTorque = rigidbody.mass * 0.071f;
 		GetCollider(3).brakeTorque = rigidbody.mass * 0.071f;
+		GetCollider(0).motorTorque = 0.0f;
+		GetCollider(1).motorTorque = 0.0f;
 		GetCollider(2).motorTorque = 0.0f;
 		GetCollider(3).motorTorque = 0.0f;	
 	}
