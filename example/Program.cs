@@ -1,5 +1,5 @@
 // Does the engine's part: builds the level, runs its frames and takes the player's input from standard
-// input, one command a line. With the argument "touch" it plays as a phone (platform 11).
+// input, one command a line. With the argument "touch" it plays as a phone (Android).
 using System;
 using System.Linq;
 using UnityEngine;

@@ -49,7 +49,7 @@ public class CarController: MonoBehaviour {
 	private bool reachedMaxRotation = false;
 	private bool isMouseUp=false;
 	private string gearstring="Forward";
-	private int platform;
+	private RuntimePlatform platform;
 	private RaycastHit hitt;
 	public int i;
 	private RaycastHit hit;
@@ -104,9 +104,9 @@ public class CarController: MonoBehaviour {
 		gear.transform.animation.Play("GearUpAnimation");
 		apply_gas = false;
 		apply_brakes = false;
-		// Platform is kept as an int; 0 and 7 take the mouse path below, 8 and 11 clear input when
+		// The OS X and Windows editors take the mouse path below; iPhone and Android clear input when
 		// no finger is down.
-		platform = (int)Application.platform;
+		platform = Application.platform;
 		carscript = (CarController)transform.GetComponent("CarController");
 		flag = false;
 		breakpad.transform.localScale = new Vector3(7.5f, 7.5f, 7.0f);
@@ -195,7 +195,7 @@ public class CarController: MonoBehaviour {
 				int i = 0;
 				int j = Input.touchCount;
 				if (j == 0) {
-					if(platform == 11 || platform == 8) {		
+					if(platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer) {		
 						power = 0.0f;
 						brake = 0.0f;		
 						apply_brakes = false;
@@ -205,7 +205,7 @@ public class CarController: MonoBehaviour {
 				touchDown = false;
 				// Mouse path: gas is held while the button is down, brake and gear react only on
 				// the press.
-				if(platform == 0 || platform ==7){
+				if(platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor){
 					ray = hcamera.ScreenPointToRay(Input.mousePosition);
 					if(Physics.Raycast(ray, out hit)) {
 						if(Input.GetMouseButton (0)) {
@@ -370,7 +370,7 @@ public class CarController: MonoBehaviour {
 					brake = (rigidbody.mass *Brake);
 				}
 				// With enginePower 30 full throttle gives a motor torque of 9, or -9 in reverse.
-				power = power * enginePower * 1f;
+				power = power * enginePower;
 				// Steering setting 0 uses steer; any other value reads tilt, where 1 unit of
 				// sideways acceleration gives 20 degrees.
 				if(PlayerPrefs.GetInt("steering") == 0){
