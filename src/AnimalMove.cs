@@ -49,7 +49,7 @@ public class AnimalMove : MonoBehaviour {
 				// animal is placed on.
 				transform.position = targets[Counter - 1].transform.position; 
 				transform.rotation = targets[Counter - 1].transform.rotation;
-				transform.animation[("Idle")].wrapMode = WrapMode.Loop;
+				transform.animation["Idle"].wrapMode = WrapMode.Loop;
 				transform.animation.Play("Idle");
 				// Each animal bumps its own AnimationID, so with AnimationID 0 the clip played is
 				// "myAnim1".
@@ -70,7 +70,7 @@ public class AnimalMove : MonoBehaviour {
 		transform.LookAt(targets[Counter].transform);
 		
 		// A waypoint counts as reached within 0.8 units, then the next one is aimed at.
-		if(((targets[Counter].transform.position) - (transform.position)).magnitude < 0.8f)
+		if((targets[Counter].transform.position - transform.position).magnitude < 0.8f)
 			Counter++;
 		
 		// Reaching the final waypoint stops AnimalAi from running again, so targets[Counter] is
