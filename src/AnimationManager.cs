@@ -13,16 +13,16 @@ public class AnimationManager : MonoBehaviour {
 	public GameObject Cow;
 	public GameObject target;
 	bool truck;	
-	Vector3 temp;
+	Vector3 walkTo;
 	Vector3 positions;
 	public float speed;
-	Vector3 temp2;
+	Vector3 walkFrom;
 	
 	void Start () {
-    	// temp - temp2 is always (1.5, 0, 0) whatever the target's position, so the move direction
-    	// is fixed.
-    	temp =   new Vector3 (target.transform.position.x + 1.5f, target.transform.position.y, target.transform.position.z);
-		temp2 = new Vector3 (target.transform.position.x, target.transform.position.y, target.transform.position.z);
+    	// walkTo - walkFrom is always (1.5, 0, 0) whatever the target's position, so the move
+    	// direction is fixed.
+    	walkTo =   new Vector3 (target.transform.position.x + 1.5f, target.transform.position.y, target.transform.position.z);
+		walkFrom = target.transform.position;
 	}
 	    
 	
@@ -31,11 +31,11 @@ public class AnimationManager : MonoBehaviour {
 		if (GameObject.Find("front_body").GetComponent<oncollision> ().parkingCheck == true) {
 		Debug.Log("In manager ");
 			GameObject.Find("Gorilla").animation.Play("Walk");
-			CharacterController chactercontroller = GameObject.Find("Gorilla").GetComponent<CharacterController>();
+			CharacterController charactercontroller = GameObject.Find("Gorilla").GetComponent<CharacterController>();
 			// SimpleMove applies gravity itself and takes a speed, so this is 1.5 units per second
 			// along X.
-			chactercontroller.SimpleMove(temp - temp2);
-			Debug.Log("temp = " + temp);
+			charactercontroller.SimpleMove(walkTo - walkFrom);
+			Debug.Log("walkTo = " + walkTo);
 
 		}
 		

@@ -111,23 +111,23 @@ public class CarController: MonoBehaviour {
 		flag = false;
 		breakpad.transform.localScale = new Vector3(7.5f, 7.5f, 7.0f);
 		gas.transform.localScale = new Vector3(4.0f, 4.0f, 4.0f);
-		Vector3 temp = Camera.main.WorldToScreenPoint(gas.transform.position);
+		Vector3 screenPoint = Camera.main.WorldToScreenPoint(gas.transform.position);
 		// Only the screen X is changed, so the pad keeps its depth and height and is pinned a
 		// fixed scaled distance from the right edge.
-		temp.x = Screen.width - Utils.getX(70);
-		Vector3 temppos = Camera.main.ScreenToWorldPoint(temp);
-		gas.transform.position = temppos;
+		screenPoint.x = Screen.width - Utils.getX(70);
+		Vector3 worldPoint = Camera.main.ScreenToWorldPoint(screenPoint);
+		gas.transform.position = worldPoint;
 		
-		temp = Camera.main.WorldToScreenPoint(breakpad.transform.position);
-		temp.x = Screen.width - Utils.getX(180);
-		temppos = Camera.main.ScreenToWorldPoint(temp);
+		screenPoint = Camera.main.WorldToScreenPoint(breakpad.transform.position);
+		screenPoint.x = Screen.width - Utils.getX(180);
+		worldPoint = Camera.main.ScreenToWorldPoint(screenPoint);
 		
-		breakpad.transform.position = temppos;
+		breakpad.transform.position = worldPoint;
 		
-		temp = Camera.main.WorldToScreenPoint(GameObject.Find("gear").transform.position);
-		temp.x = Screen.width - Utils.getX(80);
-		temppos = Camera.main.ScreenToWorldPoint(temp);
-		GameObject.Find("gear").transform.position = temppos;
+		screenPoint = Camera.main.WorldToScreenPoint(GameObject.Find("gear").transform.position);
+		screenPoint.x = Screen.width - Utils.getX(80);
+		worldPoint = Camera.main.ScreenToWorldPoint(screenPoint);
+		GameObject.Find("gear").transform.position = worldPoint;
 		int i;
         // The last camera named "hcamera" wins; if none exists every ray below fails on a null
         // camera.
@@ -167,13 +167,13 @@ public class CarController: MonoBehaviour {
 	/// <summary>
 	/// Shows or hides all driving controls together with the start flag.
 	/// </summary>
-	public void isGameStarted(bool temp)
+	public void isGameStarted(bool started)
 	{
-		isGameStart = temp;
-		gas.SetActive(temp);
-		breakpad.SetActive(temp);
-		gear.SetActive(temp);
-		gear_base.SetActive(temp);
+		isGameStart = started;
+		gas.SetActive(started);
+		breakpad.SetActive(started);
+		gear.SetActive(started);
+		gear_base.SetActive(started);
 		
 	}
 
