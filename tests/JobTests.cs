@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md through example/'s Level, then the rules and branches they rest on.
+/// One test for each of the game's jobs, through example/'s Level, then the rules and branches they rest on.
 /// </summary>
 public class JobTests {
 
@@ -29,7 +29,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J1_AnimalsWalkIntoTheTrailerOneByOneThenTheTruckIsFreed() {
+	public void AnimalsWalkIntoTheTrailerOneByOneThenTheTruckIsFreed() {
 		Animation trailer = Get<Animation>("back_body");
 		GameObject first = GameObject.Find("animal0");
 		Vector3 second = GameObject.Find("animal1").transform.position;
@@ -54,7 +54,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J1_WithFewerThanThreeAnimalsTheTruckStaysKinematic() {
+	public void WithFewerThanThreeAnimalsTheTruckStaysKinematic() {
 		Object.Destroy(GameObject.Find("animal2"));
 		level.Frames(1000);
 		Assert.True(GameObject.Find("animal1").GetComponent<AnimalMove>().IsEntered);
@@ -65,7 +65,7 @@ public class JobTests {
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void J1_LoadingHaltsWhilePausedOrGameOver(bool paused) {
+	public void LoadingHaltsWhilePausedOrGameOver(bool paused) {
 		level.Frames(1);
 		if (paused)
 			Get<GameController>("MainCamera").Pause(true);
@@ -77,7 +77,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2_PadsArePinnedFromTheRightEdgeAndTheIdleLoopStartsAfterTwoSeconds() {
+	public void PadsArePinnedFromTheRightEdgeAndTheIdleLoopStartsAfterTwoSeconds() {
 		level.Frames(1);
 		Assert.Equal(1280 - 70, Camera.main.WorldToScreenPoint(GameObject.Find("Gas").transform.position).x);
 		Assert.Equal(1280 - 180, Camera.main.WorldToScreenPoint(GameObject.Find("Break").transform.position).x);
@@ -90,7 +90,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_MouseGasBrakeAndGear() {
+	public void MouseGasBrakeAndGear() {
 		level.Frames(1);
 		level.Press("Gas");
 		level.Frames(60);
@@ -115,7 +115,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_ReverseAndFourWheelDrive() {
+	public void ReverseAndFourWheelDrive() {
 		level.car.isFourWheelDrive = true;
 		level.Frames(1);
 		level.Press("Gearlevel");
@@ -137,7 +137,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_APressOnNothingChangesNothing() {
+	public void APressOnNothingChangesNothing() {
 		level.Frames(1);
 		level.Press(new Vector3(5, 5, 0));
 		level.Frames(10);
@@ -148,7 +148,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J4_TouchDrivesWhileTheIdleLoopPlaysAndNoFingerClears() {
+	public void TouchDrivesWhileTheIdleLoopPlaysAndNoFingerClears() {
 		level.touch = true;
 		Application.platform = RuntimePlatform.Android;
 		level.Frames(1);
@@ -171,7 +171,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J5_SteeringFollowsSteerOrTheTilt() {
+	public void SteeringFollowsSteerOrTheTilt() {
 		level.Frames(1);
 		level.car.steer = 12;
 		level.Frames(1);
@@ -185,7 +185,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6_TheWheelSteersUpToMaxSteerOnlyOnceReleasedByTheAnimals() {
+	public void TheWheelSteersUpToMaxSteerOnlyOnceReleasedByTheAnimals() {
 		Vector3 wheel = level.hcamera.WorldToScreenPoint(GameObject.Find("SteeringWheel").transform.position);
 		level.Frames(1);
 		level.Press(wheel);
@@ -212,7 +212,7 @@ public class JobTests {
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
-	public void J7_TheHornSoundsOnlyAfterTheStartButton(bool touch) {
+	public void TheHornSoundsOnlyAfterTheStartButton(bool touch) {
 		level.touch = touch;
 		Application.platform = touch ? RuntimePlatform.Android : RuntimePlatform.WindowsEditor;
 		level.Frames(1);
@@ -231,7 +231,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8_PauseHoldsTheWheelsAndIgnoresInputUntilResumed() {
+	public void PauseHoldsTheWheelsAndIgnoresInputUntilResumed() {
 		level.Frames(1);
 		level.Press("Gas");
 		level.Frames(1);
@@ -248,7 +248,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J9_ControlsAndSoundsCalledFromOutside() {
+	public void ControlsAndSoundsCalledFromOutside() {
 		level.Frames(110);
 		level.car.isGameStarted(false);
 		foreach (string name in new[] { "Gas", "Break", "Gearlevel", "Gear_Base" })
@@ -276,7 +276,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_ParkingAtTheFinishEndsTheGame() {
+	public void ParkingAtTheFinishEndsTheGame() {
 		level.Frames(1);
 		level.car.rigidbody.isKinematic = false;
 		Collider wall = Get<Collider>("Wall");
@@ -299,7 +299,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_TheCounterCountsEachSecondThenHides() {
+	public void TheCounterCountsEachSecondThenHides() {
 		level.Frames(60);
 		Get<GameController>("MainCamera").GameOverMessage(2);
 		Assert.True(Counter.Complete);
@@ -316,7 +316,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12_TheCameraFollowsOnlyOnceItHasATarget() {
+	public void TheCameraFollowsOnlyOnceItHasATarget() {
 		Transform camera = GameObject.Find("MainCamera").transform;
 		level.Frames(10);
 		Assert.Equal(new Vector3(0, 0, -10), camera.position);
@@ -329,7 +329,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13_ThePointersFaceTheirTargets() {
+	public void ThePointersFaceTheirTargets() {
 		level.Frames(1);
 		level.truck.transform.position = new Vector3(30, 0, 50);
 		level.Frames(1);
@@ -339,7 +339,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14_TheFollowerHeadsForTheTrucksCurrentPosition() {
+	public void TheFollowerHeadsForTheTrucksCurrentPosition() {
 		level.Frames(1);
 		level.truck.transform.position = new Vector3(30, 0, 50);
 		level.Frames(1);
@@ -347,7 +347,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J15_TheBulletIsGoneTwoSecondsAfterItsFirstFrame() {
+	public void TheBulletIsGoneTwoSecondsAfterItsFirstFrame() {
 		level.Frames(100);
 		Assert.NotNull(GameObject.Find("Bullet"));
 		level.Frames(2);
@@ -355,7 +355,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J16_WalkAnimationPlaysItsTrailerClipOnItsLayer() {
+	public void WalkAnimationPlaysItsTrailerClipOnItsLayer() {
 		level.Frames(1);
 		Animation trailer = Get<Animation>("back_body");
 		Assert.Equal(1, trailer["myAnim3"].layer);
